@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class Blood_GUI : MonoBehaviour {
+	
+	public GUITexture gui;
+	private Rect defaultRect;
+	
+	public float Color_base;
+	
+	public bool sangrando;
+	
+	// Use this for initialization
+	public  void Start (){
+		//alpha 0
+		float alpha = 0;
+		var color = gui.color;
+		color.a =alpha;
+		gui.color = color;
+		
+		
+		
+		// On se premunit de toute eventualité
+		gui = (GUITexture) GetComponent(typeof(GUITexture));
+		gui = GameObject.Find("GUI_Blood").GetComponent<GUITexture>();
+		
+		defaultRect = gui.pixelInset;
+		defaultRect.x += transform.position.x * Screen.width;
+		defaultRect.y += transform.position.y * Screen.height;
+		
+		//size
+		var newPosition = Screen.width+(Screen.width*20/100);
+		var inset = gui.pixelInset;
+		inset.width=newPosition;
+		gui.pixelInset = inset;
+		
+		newPosition = Screen.height+(Screen.height*20/100);
+		inset = gui.pixelInset;
+		inset.height=newPosition;
+		gui.pixelInset = inset;
+		
+		
+	}
+	
+	public  void Dps_1 (){
+		sangrando = true;
+	}
+	
+	public  void Update () {
+		//visibilidad
+		if (gui.color.a > 0.7f){
+			sangrando = false;
+		}
+		
+		//Primero 
+		if (sangrando){
+			var valor = gui.color.a +0.1f;
+			var color = gui.color;
+			color.a = valor;
+			gui.color = color;
+		}
+		 
+		if (gui.color.a >0 && !sangrando){
+			//desaparece
+			var valor = gui.color.a - 0.03f;
+			var color = gui.color;
+			color.a = valor;
+			gui.color = color;
+		}
+		
+		if (gui.color.a <0){
+			var valor = Color_base;
+			var color = gui.color;
+			color.a = valor;
+			gui.color = color;
+		}
+	}
+	
+}

@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+
+#pragma warning disable 1692, 1718
+[Serializable]
+public class Boundary
+{
+	public Vector2 min;
+
+	public Vector2 max;
+
+	/// <summary>
+	/// Both corners start at the origin until they are assigned.
+	/// </summary>
+	public Boundary()
+	{
+		min = Vector2.zero;
+		max = Vector2.zero;
+	}
+}
