@@ -43,6 +43,7 @@ public class Health_Player_Dmg : MonoBehaviour {
 	public void Damage ( int dmg  ){
 		if(PV.isMine){
 		Debug.Log("Perdiendosangre");
+		GameObject.Find("GUI_Blood").GetComponent<Blood_GUI>().Dps_1();
 		AniObject.GetComponent<Aniestados>()._characterState = CharacterState._Recive;	
 			
 		

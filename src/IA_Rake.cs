@@ -100,6 +100,27 @@ public class IA_Rake : MonoBehaviour {
 		target.SendMessage("Damage", damage);
 		StopCoroutine("Attack");
 		}
+		Cojido = false;
+	}
+	
+	//On the owner: take a player as target, follow it, and attack it when close
+	public void Update (){
+		if(!PV.isMine) return;
+		if(!target){
+			players = GameObject.FindGameObjectsWithTag("Player");
+			if(players.Length == 0) return;
+			target = players[Random.Range(0, players.Length)].transform;
+			StartCoroutine(Targetnamed());
+		}
+		agent.destination = target.position;
+		if(Vector3.Distance(transform.position, target.position) > 2){
+			Cojido = false;
+			followme();
+		}
+		else if(!Cojido){
+			Cojido = true;
+			StartCoroutine("Attack", 1f);
+		}
 	}
 	
 	public IEnumerator Cambiotarget (  int delay  ){

@@ -255,7 +255,7 @@ public class Manager : MonoBehaviour
 		if( PhotonNetwork.isMasterClient ) StartCoroutine( "CheckDR", 3  );
 		
 		//	CUANDO TODOS LOS DOCUMENTOS SON RECOGIDOS
-		if( DocsCogidos >= 10 ) {
+		if( DocsCogidos >= 10 && !contando ) {
 			Debug.Log( "Docuemntos Completos" );
 			startcount();
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class MenuConectJava: MonoBehaviour{
 	private string roomName = "myRoom";
 	 private Vector2 scrollPosition = Vector2.zero;
-	public string ErrorDialog;
+	public string ErrorDialog { get { return errorDialog; } set { errorDialog = value; if (!string.IsNullOrEmpty(value)) timeToClearDialog = Time.time + 4; } }
 	public GUIStyle font1;
 	public GUIStyle font2;
 	public GUIStyle font3;

@@ -176,7 +176,9 @@ public class PlayerRespawm : MonoBehaviour
     /// </summary>
     public virtual void Respawn()
     {
+        ((Manager)GameObject.Find("ManagerSet").GetComponent(typeof(Manager))).ActivaGUI();
         ((PlayerInGame)GameObject.Find("_Scripts").GetComponent(typeof(PlayerInGame))).InstantPlayer();
+        ((Manager)GameObject.Find("ManagerSet").GetComponent(typeof(Manager))).Buscarcam();
         ((PlayerInGame)GameObject.Find("_Scripts").GetComponent(typeof(PlayerInGame))).Onmenu = false;
         inroomchat.OnMenu = false;
         inroomchat.IsVisible = true;

@@ -52,6 +52,7 @@ public class RespawnTest : MonoBehaviour
             {
                 ((Manager)GameObject.Find("ManagerSet").GetComponent(typeof(Manager))).ActivaGUI();
                 ((PlayerInGame)GameObject.Find("_Scripts").GetComponent(typeof(PlayerInGame))).InstantPlayer();
+                ((InRoomChat)GameObject.Find("_Scripts").GetComponent(typeof(InRoomChat))).Delaynamed();
                 ((Manager)GameObject.Find("ManagerSet").GetComponent(typeof(Manager))).Buscarcam();
                 respawnbool = false;
                 ((Camera)GetComponent(typeof(Camera))).enabled= false;

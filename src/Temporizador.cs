@@ -65,15 +65,13 @@ public class Temporizador : MonoBehaviour
             int seg = (int)(tiempo % 60);
             segundos = seg;
             minutos = min;
-            // text is only reset to "0" below 10. From 10 upward each frame appends to the
-            // previous string.
-            if(seg < 10)
-                text = "0";
+            // Seconds under 10 get a leading zero; each frame's text holds that frame's seconds.
+            text = seg < 10 ? "0" : string.Empty;
             text = text + seg;
         }
 
-        // Minutes always get a leading zero, so 13 shows as "013".
-        text2 = "0";
+        // Minutes under 10 get a leading zero, so 9 shows as "09" and 13 as "13".
+        text2 = minutos < 10 ? "0" : string.Empty;
         text2 = text2 + minutos;
     }
 }
