@@ -116,14 +116,19 @@ public class MapTests
 	}
 
 	[Fact]
-	public void A_chat_line_reaches_the_room_with_the_senders_name()
+	public void A_chat_line_reaches_the_room_with_the_senders_name_and_leaving_clears_it()
 	{
 		Play.Spawn();
+		var chat = Play.Of<InRoomChat>("_Scripts");
 		Play.Press(Engine.Drawn.First(d => d.kind == "TextField"));
 		Engine.Type("hello");
 		Play.Press("Send");
 		Engine.Frame();
 		Assert.NotNull(Play.Find(PhotonNetwork.playerName + ": hello"));
+
+		Play.Press("Return to Lobby");
+		Play.Until(() => Application.loadedLevelName == "Lobby");
+		Assert.Empty(chat.messages);
 	}
 
 	[Fact]

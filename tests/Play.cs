@@ -16,7 +16,8 @@ static class Play
 	public static void Load(string scene, Action before = null)
 	{
 		Engine.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid());
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests");
+		if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
 		Engine.log = log = new StringWriter();
 		before?.Invoke();
 		Engine.LoadLevel(scene);
