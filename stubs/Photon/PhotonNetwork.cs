@@ -21,10 +21,7 @@ public class PhotonPlayer
 	public PhotonPlayer(int id, string name) { ID = id; this.name = name; }
 }
 
-public class PhotonMessageInfo
-{
-	public PhotonPlayer sender;
-}
+public class PhotonMessageInfo { }
 
 public class PhotonStream
 {

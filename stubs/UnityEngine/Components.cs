@@ -31,7 +31,6 @@ namespace UnityEngine
 		public float speed = 1, time;
 		public WrapMode wrapMode;
 		internal bool playing;
-		public string name { get { return clip.name; } }
 		public float length { get { return clip.length; } }
 		public float normalizedTime { get { return clip.length > 0 ? time / clip.length : 0; } set { time = value * clip.length; } }
 	}

@@ -11,7 +11,7 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public int fontSize;
-		public float fixedWidth, fixedHeight;
+		public float fixedWidth;
 	}
 
 	public class GUISkin : Object

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 		public override string ToString() { return string.Format("({0:0.0}, {1:0.0})", x, y); }
 	}
 
@@ -118,7 +117,6 @@ namespace UnityEngine
 		internal static System.Random source = new System.Random(1);
 		public static float value { get { return (float)source.NextDouble(); } }
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
-		public static float Range(float min, float max) { return min + (max - min) * value; }
 	}
 
 	public struct Ray

@@ -177,7 +177,7 @@ namespace UnityEngine
 		internal bool stopped;
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Vector3 localPos = Vector3.zero;
 		Quaternion localRot = Quaternion.identity;
@@ -219,6 +219,5 @@ namespace UnityEngine
 			foreach (Transform child in children) if (child.name == childName) return child;
 			return null;
 		}
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 }
