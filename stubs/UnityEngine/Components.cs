@@ -96,12 +96,19 @@ namespace UnityEngine
 				return null;
 			}
 		}
+		float Tan { get { return (float)Math.Tan(fieldOfView * Math.PI / 360); } }
+		float Aspect { get { return (float)Screen.width / Screen.height; } }
 		public Ray ScreenPointToRay(Vector3 screen)
 		{
-			float tan = (float)Math.Tan(fieldOfView * Math.PI / 360);
-			float x = (screen.x / Screen.width * 2 - 1) * tan * Screen.width / Screen.height;
-			float y = (screen.y / Screen.height * 2 - 1) * tan;
+			float x = (screen.x / Screen.width * 2 - 1) * Tan * Aspect;
+			float y = (screen.y / Screen.height * 2 - 1) * Tan;
 			return new Ray(transform.position, transform.rotation * new Vector3(x, y, 1));
+		}
+		/// <summary>Pixels from the bottom-left, and the distance in front of the camera as z.</summary>
+		public Vector3 WorldToScreenPoint(Vector3 world)
+		{
+			Vector3 local = Quaternion.Inverse(transform.rotation) * (world - transform.position);
+			return new Vector3((local.x / local.z / Tan / Aspect + 1) / 2 * Screen.width, (local.y / local.z / Tan + 1) / 2 * Screen.height, local.z);
 		}
 	}
 

@@ -16,7 +16,7 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
-		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
+		static readonly Dictionary<(Type, string, int), (MethodInfo, bool)> methods = new Dictionary<(Type, string, int), (MethodInfo, bool)>();
 		static List<GameObject> scene = new List<GameObject>();
 		static readonly Stack<List<Component>> builds = new Stack<List<Component>>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
@@ -70,19 +70,15 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go) { scene.Add(go); }
 		internal static IEnumerable<GameObject> SceneObjects() { return scene.Where(go => !go.destroyed).ToArray(); }
-		internal static IEnumerable<Collider> Colliders()
-		{
-			foreach (GameObject go in SceneObjects())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is Collider col && col.enabled) yield return col;
-		}
-		static IEnumerable<MonoBehaviour> Behaviours()
+		/// <summary>The scene's components of a type, in creation order.</summary>
+		internal static IEnumerable<T> Components<T>() where T : Component
 		{
 			foreach (GameObject go in SceneObjects())
 				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour mb) yield return mb;
+					if (c is T t) yield return t;
 		}
+		internal static IEnumerable<Collider> Colliders() { return Components<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy); }
+		static IEnumerable<MonoBehaviour> Behaviours() { return Components<MonoBehaviour>(); }
 		static bool Live(MonoBehaviour mb) { return !mb.destroyed && mb.awoken && mb.gameObject.activeInHierarchy; }
 
 		internal static void Added(Component c)
@@ -152,16 +148,17 @@ namespace UnityEngine
 		/// an exception is logged and the loop goes on.</summary>
 		internal static object Call(MonoBehaviour mb, string name, object[] args, bool startIfRoutine)
 		{
-			if (!methods.TryGetValue((mb.GetType(), name), out MethodInfo[] found))
+			var key = (mb.GetType(), name, args.Length);
+			if (!methods.TryGetValue(key, out var chosen))
 			{
-				found = mb.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Where(m => m.Name == name).ToArray();
-				methods[(mb.GetType(), name)] = found;
+				MethodInfo[] found = mb.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Where(m => m.Name == name).ToArray();
+				MethodInfo method = found.FirstOrDefault(m => m.GetParameters().Length == args.Length) ?? found.FirstOrDefault(m => m.GetParameters().Length == 0);
+				methods[key] = chosen = (method, method != null && method.GetParameters().Length == 0);
 			}
-			MethodInfo method = found.FirstOrDefault(m => m.GetParameters().Length == args.Length) ?? found.FirstOrDefault(m => m.GetParameters().Length == 0);
-			if (method == null) return null;
+			if (chosen.Item1 == null) return null;
 			try
 			{
-				object result = method.Invoke(mb, method.GetParameters().Length == 0 ? new object[0] : args);
+				object result = chosen.Item1.Invoke(mb, chosen.Item2 ? new object[0] : args);
 				if (startIfRoutine && result is IEnumerator routine) return StartCoroutine(mb, routine, name);
 				return result;
 			}
@@ -233,8 +230,7 @@ namespace UnityEngine
 			PhotonNetwork.Dispatch();
 			foreach (MonoBehaviour mb in Behaviours())
 				if (Live(mb) && mb.enabled && !mb.started) { mb.started = true; Call(mb, "Start", new object[0], true); }
-			foreach (MonoBehaviour mb in Behaviours())
-				if (Live(mb) && mb.enabled && mb.started) Call(mb, "Update", new object[0], false);
+			CallStarted("Update");
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (c.stopped || c.owner.destroyed || Time.frameCount < c.resumeFrame) continue;
@@ -248,15 +244,13 @@ namespace UnityEngine
 				invokes.Remove(i);
 				if (!i.owner.destroyed) Call(i.owner, i.name, new object[0], true);
 			}
-			foreach (GameObject go in SceneObjects())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components.ToArray())
-					{
-						if (c is Animation a && a.enabled) a.Advance(Time.deltaTime);
-						if (c is NavMeshAgent n && n.enabled) n.Advance(Time.deltaTime);
-					}
-			foreach (MonoBehaviour mb in Behaviours())
-				if (Live(mb) && mb.enabled && mb.started) Call(mb, "LateUpdate", new object[0], false);
+			foreach (Behaviour b in Components<Behaviour>())
+				if (b.enabled && b.gameObject.activeInHierarchy)
+				{
+					(b as Animation)?.Advance(Time.deltaTime);
+					(b as NavMeshAgent)?.Advance(Time.deltaTime);
+				}
+			CallStarted("LateUpdate");
 			CheckTriggers();
 			GUI.BeginPass();
 			foreach (MonoBehaviour mb in Behaviours())
@@ -272,6 +266,12 @@ namespace UnityEngine
 			Input.keyDown = KeyCode.None;
 			if (Input.current.Length > 0 && Input.current[0].phase == TouchPhase.Began) Input.current[0].phase = TouchPhase.Stationary;
 			if (pendingLevel != null) LoadNow();
+		}
+
+		static void CallStarted(string method)
+		{
+			foreach (MonoBehaviour mb in Behaviours())
+				if (Live(mb) && mb.enabled && mb.started) Call(mb, method, new object[0], false);
 		}
 
 		static void LoadNow()
@@ -359,17 +359,16 @@ namespace UnityEngine
 			var sb = new StringBuilder();
 			foreach (DrawnControl d in GUI.drawn) sb.AppendLine(d.ToString());
 			var cameras = new List<string>();
-			foreach (GameObject go in SceneObjects().Where(g => g.activeInHierarchy))
-				foreach (Component c in go.components)
+			foreach (Behaviour c in Components<Behaviour>().Where(b => b.enabled && b.gameObject.activeInHierarchy))
+			{
+				if (c is GUITexture t)
 				{
-					if (c is GUITexture t && t.enabled)
-					{
-						Rect r = t.pixelInset;
-						sb.AppendLine(string.Format("GUITexture {0} [{1}] alpha {2:0.00} {3}", go.name, new Rect(r.x, Screen.height - r.y - r.height, r.width, r.height), t.color.a, t.texture == null ? "" : t.texture.name));
-					}
-					if (c is GUIText g && g.enabled) sb.AppendLine("GUIText " + go.name + " \"" + g.text + "\"");
-					if (c is Camera cam && cam.enabled) cameras.Add(go.name);
+					Rect r = t.pixelInset;
+					sb.AppendLine(string.Format("GUITexture {0} [{1}] alpha {2:0.00} {3}", c.name, new Rect(r.x, Screen.height - r.y - r.height, r.width, r.height), t.color.a, t.texture == null ? "" : t.texture.name));
 				}
+				if (c is GUIText g) sb.AppendLine("GUIText " + c.name + " \"" + g.text + "\"");
+				if (c is Camera) cameras.Add(c.name);
+			}
 			sb.AppendLine("Cameras on: " + string.Join(", ", cameras));
 			return sb.ToString();
 		}
@@ -388,11 +387,9 @@ namespace UnityEngine
 					.Append(go.activeInHierarchy ? "active " : "inactive ").Append(go.transform.position);
 				if (cam != null && go.GetComponent<Collider>() != null)
 				{
-					Vector3 local = Quaternion.Inverse(cam.transform.rotation) * (go.transform.position - cam.transform.position);
-					float tan = (float)Math.Tan(cam.fieldOfView * Math.PI / 360);
-					float x = (local.x / local.z / tan * Screen.height / Screen.width + 1) / 2 * Screen.width, y = (1 - (local.y / local.z / tan + 1) / 2) * Screen.height;
-					if (local.z > 0 && new Rect(0, 0, Screen.width, Screen.height).Contains(new Vector2(x, y)))
-						sb.AppendFormat(" on screen at {0:0},{1:0}", x, y);
+					Vector3 p = cam.WorldToScreenPoint(go.transform.position);
+					if (p.z > 0 && new Rect(0, 0, Screen.width, Screen.height).Contains(p))
+						sb.AppendFormat(" on screen at {0:0},{1:0}", p.x, Screen.height - p.y);
 				}
 				sb.AppendLine();
 			}

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -33,12 +34,7 @@ namespace UnityEngine
 		}
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			var found = new List<Object>();
-			foreach (GameObject go in Engine.SceneObjects())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (type.IsInstanceOfType(c)) found.Add(c);
-			return found.ToArray();
+			return Engine.Components<Component>().Where(c => c.gameObject.activeInHierarchy && type.IsInstanceOfType(c)).ToArray();
 		}
 	}
 
