@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Help = "commands: wait S | click X Y | type TEXT | key NAME | touch X Y [S] | show | objects | quit";
+	const string Help = "commands: wait S | click X Y | type TEXT | key NAME | touch X Y [S] | hold X Y | release | show | objects | quit";
 
 	public static int Main()
 	{
@@ -39,6 +39,8 @@ public static class Program
 			case "type": Engine.Type(line.Substring(line.IndexOf(' ') + 1)); return true;
 			case "key": Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); return true;
 			case "touch": Engine.Touch(Number(words[1]), Number(words[2]), words.Length > 3 ? Number(words[3]) : 0); return true;
+			case "hold": Engine.Hold(Number(words[1]), Number(words[2])); return true;
+			case "release": Engine.Release(); return true;
 			case "show": Console.Write(Engine.Show()); return true;
 			case "objects": Console.Write(Engine.Objects()); return true;
 			case "quit": Engine.quitRequested = true; return true;
