@@ -108,7 +108,7 @@ public static class Scenes
 	static void BuildMap()
 	{
 		Box(Obj("Ground", new Vector3(0, -0.5f, 0), tag: "Terreno"), new Vector3(200, 1, 200));
-		Box(Obj("Wall", new Vector3(-15, 2, 0), tag: "Pared"), new Vector3(1, 4, 20));
+		Box(Obj("Floor", new Vector3(-15, 0, 0), tag: "Pared"), new Vector3(6, 0.2f, 20));
 		Box(Obj("Platform", new Vector3(15, 0.5f, 0), tag: "Plataforma"), new Vector3(4, 1, 4), true);
 		var kill = Obj("KillZone", new Vector3(0, 1, -12));
 		kill.AddComponent<Killcoll>();

@@ -51,6 +51,18 @@ public class MapTests
 	}
 
 	[Fact]
+	public void Walking_again_on_the_Pared_floor_plays_the_hard_steps()
+	{
+		Play.Spawn();
+		Engine.Touch(1050, 567, 1);
+		Engine.Touch(StickX, StickForward, 4.2f);
+		Engine.Run(0.5f);
+		Assert.Equal(0, Play.Logged("Model plays hard_steps"));
+		Engine.Touch(StickX, StickForward, 1);
+		Assert.Equal(1, Play.Logged("Model plays hard_steps (loop)"));
+	}
+
+	[Fact]
 	public void Turn_stick_turns_and_a_double_tap_on_it_jumps_until_landing()
 	{
 		GameObject player = Play.Spawn();
