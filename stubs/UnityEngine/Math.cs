@@ -114,7 +114,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		internal static System.Random source = new System.Random(1);
+		internal static System.Random source = new System.Random(System.Environment.TickCount);
 		public static float value { get { return (float)source.NextDouble(); } }
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
 	}
