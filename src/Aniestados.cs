@@ -149,10 +149,12 @@ public class Aniestados : MonoBehaviour
 		if (!muerto)
 		{
 			bol_Walksound = false;
+			bool sonando = GetComponent<AudioSource>().isPlaying && GetComponent<AudioSource>().clip == audioHurt;
 			GetComponent<AudioSource>().loop = false;
 			GetComponent<AudioSource>().clip = audioHurt;
-			// The hurt sound only starts while the Recive clip is in its first fifth.
-			if (!(GetComponent<Animation>()["Player_Recive"].normalizedTime >= 0.2f) && !muerto)
+			// The hurt sound only starts while the Recive clip is in its first fifth, and is not
+			// restarted while it still sounds.
+			if (!(GetComponent<Animation>()["Player_Recive"].normalizedTime >= 0.2f) && !muerto && !sonando)
 			{
 				GetComponent<AudioSource>().Play();
 			}
@@ -162,9 +164,10 @@ public class Aniestados : MonoBehaviour
 	public virtual void PlayAttack()
 	{
 		bol_Walksound = false;
+		bool sonando = GetComponent<AudioSource>().isPlaying && GetComponent<AudioSource>().clip == audioAttack;
 		GetComponent<AudioSource>().loop = false;
 		GetComponent<AudioSource>().clip = audioAttack;
-		if (!(GetComponent<Animation>()["Player_Attack"].normalizedTime >= 0.2f))
+		if (!(GetComponent<Animation>()["Player_Attack"].normalizedTime >= 0.2f) && !sonando)
 		{
 			GetComponent<AudioSource>().Play();
 		}

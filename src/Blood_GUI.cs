@@ -11,6 +11,10 @@ public class Blood_GUI : MonoBehaviour {
 	
 	// Use this for initialization
 	public  void Start (){
+		// On se premunit de toute eventualité
+		gui = (GUITexture) GetComponent(typeof(GUITexture));
+		gui = GameObject.Find("GUI_Blood").GetComponent<GUITexture>();
+		
 		//alpha 0
 		float alpha = 0;
 		var color = gui.color;
@@ -18,10 +22,6 @@ public class Blood_GUI : MonoBehaviour {
 		gui.color = color;
 		
 		
-		
-		// On se premunit de toute eventualité
-		gui = (GUITexture) GetComponent(typeof(GUITexture));
-		gui = GameObject.Find("GUI_Blood").GetComponent<GUITexture>();
 		
 		defaultRect = gui.pixelInset;
 		defaultRect.x += transform.position.x * Screen.width;

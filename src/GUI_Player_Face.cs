@@ -107,17 +107,17 @@ public class GUI_Player_Face : MonoBehaviour {
 		}
 		
 			
-		if (MiSangre >80 && MiSangre <100){
+		if (MiSangre >=80 && MiSangre <100){
 			MiGUI.texture = Sangre80;
 		}
 		
 		
-		if (MiSangre>50 && MiSangre <80){
+		if (MiSangre>=50 && MiSangre <80){
 			MiGUI.texture = Sangre50;
 		}
 		
 		
-		if (MiSangre >25 && MiSangre< 50){
+		if (MiSangre >0 && MiSangre< 50){
 			MiGUI.texture = Sangre25;
 		}
 		

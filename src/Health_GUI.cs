@@ -53,17 +53,17 @@ public class Health_GUI : MonoBehaviour {
 		}
 		
 	
-		if (MiSangre >80 && MiSangre <100){
+		if (MiSangre >=80 && MiSangre <100){
 			miSprite.sprite = Sangre80;
 		}
 		
 	
-		if (MiSangre>50 && MiSangre <80){
+		if (MiSangre>=50 && MiSangre <80){
 			miSprite.sprite = Sangre50;
 		}
 		
 			
-		if (MiSangre >25 && MiSangre< 50){
+		if (MiSangre >0 && MiSangre< 50){
 			miSprite.sprite = Sangre25;
 		}
 		

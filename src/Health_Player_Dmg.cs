@@ -34,8 +34,10 @@ public class Health_Player_Dmg : MonoBehaviour {
 			((Health_GUI)health_GUI.GetComponent(typeof(Health_GUI))).Actualizamisangre();
 			
 			//Mi Gui humano de mi zombie actualizar sangre
-			((GUI_Player_Face)health_MyGUI.GetComponent(typeof(GUI_Player_Face))).MiSangre = Sangre;
-			((GUI_Player_Face)health_MyGUI.GetComponent(typeof(GUI_Player_Face))).Actualizamisangre();
+			if (health_MyGUI){
+				((GUI_Player_Face)health_MyGUI.GetComponent(typeof(GUI_Player_Face))).MiSangre = Sangre;
+				((GUI_Player_Face)health_MyGUI.GetComponent(typeof(GUI_Player_Face))).Actualizamisangre();
+			}
 		}
 		
 	}

@@ -158,6 +158,20 @@ public class MapTests
 	}
 
 	[Fact]
+	public void Health_that_arrives_on_a_band_edge_shows_that_band_on_the_health_bar()
+	{
+		GameObject bar = Play.Spawn().transform.Find("HealthBar").gameObject;
+		foreach (int health in new[] { 80, 50, 25, 10 })
+		{
+			bar.GetComponent<PhotonView>().RPC("AttackReceived", PhotonTargets.All, 100);
+			Engine.Frame();
+			bar.GetComponent<PhotonView>().RPC("AttackReceived", PhotonTargets.All, health);
+			Engine.Frame();
+			Assert.Equal("health_" + (health < 25 ? 25 : health), bar.GetComponent<SpriteRenderer>().sprite.name);
+		}
+	}
+
+	[Fact]
 	public void The_map_button_shows_the_map_camera_while_held()
 	{
 		GameObject player = Play.Spawn();
