@@ -1,8 +1,6 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
-#pragma warning disable 1692, 1718
 /// <summary>
 /// Drives animation and audio from _characterState. The owner sends that state over Photon and
 /// remote copies play it back.
@@ -178,11 +176,11 @@ public class Aniestados : MonoBehaviour
 		// The owner writes and every remote copy overwrites its state with the received value.
 		if (stream.isWriting)
 		{
-			stream.SendNext((object)_characterState);
+			stream.SendNext(_characterState);
 		}
 		else
 		{
-			_characterState = (CharacterState)(object)stream.ReceiveNext();
+			_characterState = (CharacterState)stream.ReceiveNext();
 		}
 	}
 
@@ -226,7 +224,7 @@ public class Aniestados : MonoBehaviour
 	{
 		// While steps are active for skin 3, the clip follows the surface and restarts only when
 		// playback has stopped.
-		if (RuntimeServices.EqualityOperator(PlayerRespawm.SkinPlayer, (object)3) && bol_Walksound)
+		if (PlayerRespawm.SkinPlayer == 3 && bol_Walksound)
 		{
 			if (!ensuelo)
 			{
@@ -269,14 +267,14 @@ public class Aniestados : MonoBehaviour
 		if (_characterState == CharacterState._Run)
 		{
 			Playsteps();
-			Debug.Log((object)"Corriendo ANi");
+			Debug.Log("Corriendo ANi");
 		}
 		// Audio is not stopped while the attack clip plays, so the attack sound is not cut off.
 		if (_characterState == CharacterState._Idle && !GetComponent<Animation>().IsPlaying("Player_Attack"))
 		{
 			GetComponent<AudioSource>().Stop();
 			bol_Walksound = false;
-			Debug.Log((object)"Detenido sound");
+			Debug.Log("Detenido sound");
 		}
 		if (_characterState == CharacterState._Dead)
 		{
