@@ -243,18 +243,18 @@ public class Aniestados : MonoBehaviour
 				}
 			}
 		}
-		Vector3 val = mytransform.TransformDirection(Vector3.down) * 0.5f;
-		Debug.DrawRay(mytransform.position, val, Color.white);
-		RaycastHit val2 = default(RaycastHit);
+		Vector3 down = mytransform.TransformDirection(Vector3.down) * 0.5f;
+		Debug.DrawRay(mytransform.position, down, Color.white);
+		RaycastHit hit = default(RaycastHit);
 		// Without a max distance the cast is unbounded, so the 0.5 scale only shortens the debug
 		// line. If the hit has another tag, or nothing is hit, ensuelo keeps its last value.
-		if (Physics.Raycast(mytransform.position, val, out val2))
+		if (Physics.Raycast(mytransform.position, down, out hit))
 		{
-			if (val2.transform.tag == "Pared")
+			if (hit.transform.tag == "Pared")
 			{
 				ensuelo = true;
 			}
-			else if (val2.transform.tag == "Terreno")
+			else if (hit.transform.tag == "Terreno")
 			{
 				ensuelo = false;
 			}

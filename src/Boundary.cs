@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-#pragma warning disable 1692, 1718
 [Serializable]
 public class Boundary
 {
