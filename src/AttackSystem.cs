@@ -47,24 +47,11 @@ public class AttackSystem : MonoBehaviour {
 		PV = (PhotonView) this.gameObject.GetComponent(typeof(PhotonView));
 
 		//Resize screen button to punch
-		var newPosition = Screen.width*72/100;
 		var inset = GuiPunch.pixelInset;
-		inset.x= newPosition;
-		GuiPunch.pixelInset = inset;
-		
-		newPosition = Screen.height*20/100;
-		inset = GuiPunch.pixelInset;
-		inset.y= newPosition;
-		GuiPunch.pixelInset = inset;
-		
-		newPosition = Screen.width*8/100;
-		inset = GuiPunch.pixelInset;
-		inset.width=newPosition;
-		GuiPunch.pixelInset = inset;
-		
-		newPosition = Screen.width*8/100;
-		inset = GuiPunch.pixelInset;
-		inset.height=newPosition;
+		inset.x = Screen.width*72/100;
+		inset.y = Screen.height*20/100;
+		inset.width = Screen.width*8/100;
+		inset.height = Screen.width*8/100;
 		GuiPunch.pixelInset = inset;
 	
 	}

@@ -28,14 +28,9 @@ public class Blood_GUI : MonoBehaviour {
 		defaultRect.y += transform.position.y * Screen.height;
 		
 		//size
-		var newPosition = Screen.width+(Screen.width*20/100);
 		var inset = gui.pixelInset;
-		inset.width=newPosition;
-		gui.pixelInset = inset;
-		
-		newPosition = Screen.height+(Screen.height*20/100);
-		inset = gui.pixelInset;
-		inset.height=newPosition;
+		inset.width = Screen.width+(Screen.width*20/100);
+		inset.height = Screen.height+(Screen.height*20/100);
 		gui.pixelInset = inset;
 		
 		

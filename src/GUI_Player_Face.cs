@@ -52,24 +52,11 @@ public class GUI_Player_Face : MonoBehaviour {
 		font.fontSize = (int)(Screen.width * 1.9f / 100);
 		fontname.fontSize = (int)(Screen.width * 2.1f / 100);
 		
-		var newPosition = Screen.width*2/100;
 		var inset = MiGUI.pixelInset;
-		inset.x  =newPosition;
-		MiGUI.pixelInset = inset;
-		
-		newPosition = Screen.height- Screen.height*15/100;
-		inset = MiGUI.pixelInset;
-		inset.y = newPosition ;
-		MiGUI.pixelInset = inset;
-		
-		newPosition = Screen.width*25/100;
-		inset = MiGUI.pixelInset;
-		inset.width = newPosition;
-		MiGUI.pixelInset = inset;
-		
-		newPosition = Screen.width*8/100;
-		inset = MiGUI.pixelInset;
-		inset.height = newPosition;
+		inset.x = Screen.width*2/100;
+		inset.y = Screen.height- Screen.height*15/100;
+		inset.width = Screen.width*25/100;
+		inset.height = Screen.width*8/100;
 		MiGUI.pixelInset = inset;
 	
 	}
