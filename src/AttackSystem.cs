@@ -60,7 +60,6 @@ public class AttackSystem : MonoBehaviour {
 		
 	
 	public  IEnumerator DamageMelle (){
-		var puash = true;
 		// Activamos la corutina para no recibir mas ataques
 		if(!AttackCorutineOn){
 			AttackCorutineOn = true;
@@ -76,7 +75,7 @@ public class AttackSystem : MonoBehaviour {
 				if(!Monster_Boolean)yield return new WaitForSeconds(0.30f);
 				
 				//delay punch monster
-				if(Monster_Boolean == puash)yield return new WaitForSeconds(0.05f);
+				if(Monster_Boolean)yield return new WaitForSeconds(0.05f);
 				
 				atacando = true;
 				ColliderOn();

@@ -16,9 +16,8 @@ public class Blood_GUI : MonoBehaviour {
 		gui = GameObject.Find("GUI_Blood").GetComponent<GUITexture>();
 		
 		//alpha 0
-		float alpha = 0;
 		var color = gui.color;
-		color.a =alpha;
+		color.a = 0;
 		gui.color = color;
 		
 		
@@ -48,24 +47,21 @@ public class Blood_GUI : MonoBehaviour {
 		
 		//Primero 
 		if (sangrando){
-			var valor = gui.color.a +0.1f;
 			var color = gui.color;
-			color.a = valor;
+			color.a += 0.1f;
 			gui.color = color;
 		}
 		 
 		if (gui.color.a >0 && !sangrando){
 			//desaparece
-			var valor = gui.color.a - 0.03f;
 			var color = gui.color;
-			color.a = valor;
+			color.a -= 0.03f;
 			gui.color = color;
 		}
 		
 		if (gui.color.a <0){
-			var valor = Color_base;
 			var color = gui.color;
-			color.a = valor;
+			color.a = Color_base;
 			gui.color = color;
 		}
 	}

@@ -35,7 +35,7 @@ public class Manager : MonoBehaviour
 	//	Audio contador
 	public AudioClip audioend;
 	//	Score logros vales 600 = oro
-	public int scorelogros = new int();
+	public int scorelogros;
 	//	Logros
 	public bool bronce=false;
 	public bool plata=false;
@@ -71,11 +71,8 @@ public class Manager : MonoBehaviour
 	public virtual void Awake(  )
 	{
 		/////Apago el logo si existe////
-		GameObject startgame;
 		if( GameObject.Find( "AudioStart" ) )	{
-			startgame = null;
-			startgame = GameObject.Find( "AudioStart" );
-			Destroy( startgame );
+			Destroy( GameObject.Find( "AudioStart" ) );
 		}
 		score = 0;
 		EnLooby=true;
@@ -111,9 +108,8 @@ public class Manager : MonoBehaviour
 		mapita.pixelInset = inset;
 		
 		//	Alpha
-		var alphavalor =	0.7f;
 		var colorgui = mapita.color;
-		colorgui.a = alphavalor;
+		colorgui.a = 0.7f;
 		
 		mapita.color=colorgui;
 		

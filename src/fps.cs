@@ -34,7 +34,7 @@ public class fps : MonoBehaviour
         ++frames;
         if(timeleft <= 0.0f)
         {
-            GetComponent<GUIText>().text = string.Empty + (accum / frames).ToString("f2") ;
+            GetComponent<GUIText>().text = (accum / frames).ToString("f2") ;
             timeleft = updateInterval;
             accum = 0.0f;
             frames = 0;
