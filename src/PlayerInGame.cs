@@ -4,7 +4,7 @@ using System.Collections;
 public class PlayerInGame : MonoBehaviour {
 	public GUIStyle font1;
     public string playername;
-	public ArrayList array=new ArrayList();
+	public ArrayList positionsLeft=new ArrayList();
 	public bool Onmenu=true;
 	public Transform[] posiciones;
 	public int[] documentos;
@@ -43,17 +43,17 @@ public class PlayerInGame : MonoBehaviour {
 		
 		if (PhotonNetwork.isMasterClient  && documentschek==false){
 			for(int i=0;i<posiciones.Length;i++){
-				array.Add(posiciones[i]);
+				positionsLeft.Add(posiciones[i]);
 			}
 			// Each chosen position is removed, so no two documents share a spot; documentos.Length
 			// must not exceed posiciones.Length.
 			for (int i=0;i<documentos.Length;i++){
-				var sortedPosition =Random.Range(0,array.Count);
-				var Posicionex=array[sortedPosition] as Transform;
+				var randomIndex =Random.Range(0,positionsLeft.Count);
+				var Posicionex=positionsLeft[randomIndex] as Transform;
 				// Scene objects belong to the room rather than to this client.
 				PhotonNetwork.InstantiateSceneObject(Document.name, Posicionex.position, Posicionex.rotation, 0, null);
 				
-				array.RemoveAt(sortedPosition);
+				positionsLeft.RemoveAt(randomIndex);
 				
 				
 			}
@@ -111,17 +111,17 @@ public class PlayerInGame : MonoBehaviour {
 		Application.LoadLevel(MenuConectJava.SceneNameMenu);
 	}
 	
-	public void OnPhotonInstantiate(object PhotonMessageInfo)
+	public void OnPhotonInstantiate(object info)
 	{
 		Debug.Log("OnPhotonInstantiate ");
 	}
 	
-	public void OnPhotonPlayerConnected(object PhotonPlayer)
+	public void OnPhotonPlayerConnected(object player)
 	{
 		Debug.Log("OnPhotonPlayerConnected: " + PhotonNetwork.playerName);
 	}
 	
-	public void  OnPhotonPlayerDisconnected(object  PhotonPlayer){
+	public void  OnPhotonPlayerDisconnected(object player){
 		Debug.Log ("OnPlayerDisconneced: " + PhotonNetwork.playerName);}
 	
 	public void OnFailedToConnectToPhoton()
