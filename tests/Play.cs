@@ -36,7 +36,7 @@ static class Play
 
 	public static void Until(Func<bool> done, float seconds = 5)
 	{
-		for (int i = 0; i < seconds * 30 && !done(); i++) Engine.Frame();
+		for (int i = 0; i < seconds / Time.deltaTime && !done(); i++) Engine.Frame();
 		Assert.True(done());
 	}
 
